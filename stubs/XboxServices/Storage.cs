@@ -20,7 +20,7 @@ namespace Microsoft.Xna.Framework.Storage
     {
         internal StorageContainer(string titleName)
         {
-            Path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), titleName);
+            Path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), titleName);
             System.IO.Directory.CreateDirectory(Path);
         }
 
