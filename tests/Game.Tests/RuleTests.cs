@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using Hurdle_Turtle_LP1;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -106,6 +107,28 @@ namespace Game.Tests
                 Assert.Equal(x - 9, hurdle.position.X);
             }
             run.Play(Script);
+        }
+
+        [Fact]
+        public void AnimationMovesOnOneFrameEachFrameTimeAndWrapsToTheFirst()
+        {
+            GameRun run = new GameRun();
+            List<int> frames = new List<int>();
+            IEnumerable<object> Script()
+            {
+                AnimatedTexture feet = new AnimatedTexture(Vector2.Zero, 0f, 1f, 0f);
+                feet.Load(run.Game.Content, "Sprites/Turtle", 2, 4);
+                FieldInfo frame = typeof(AnimatedTexture).GetField("frame", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (float elapsed in new[] { 0.2f, 0.1f, 0.1f, 0.15f, 0.5f })
+                {
+                    feet.UpdateFrame(elapsed);
+                    frames.Add((int)frame.GetValue(feet));
+                }
+                yield break;
+            }
+            run.Play(Script);
+
+            Assert.Equal(new[] { 0, 1, 1, 0, 0 }, frames);
         }
 
         [Theory]
