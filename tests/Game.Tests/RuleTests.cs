@@ -55,7 +55,7 @@ namespace Game.Tests
                 run.Pads.Set(PlayerIndex.One, Buttons.A, true);
                 yield return run.Until(() => run.Flag("flagJumping"), 10);
                 run.PlaceOn("shadow", "Hurdles");
-                for (int i = 0; run.Flag("flagJumping") || run.Flag("flagFalling"); i++)
+                while (run.Flag("flagJumping") || run.Flag("flagFalling"))
                 {
                     Assert.False(run.Flag("flagtrip"));
                     yield return null;
