@@ -1951,7 +1951,17 @@ namespace Hurdle_Turtle_LP1
                 FileStream fileRead = File.Open(filename, FileMode.Open, FileAccess.Read);
                 XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
 
-                SaveGameData data = (SaveGameData)serializer.Deserialize(fileRead);
+                SaveGameData data;
+                try
+                {
+                    data = (SaveGameData)serializer.Deserialize(fileRead);
+                }
+                catch (InvalidOperationException)
+                {
+                    // An empty or cut-short save reads as no save: the 50 m floor.
+                    data = new SaveGameData();
+                    data.BigScore = 50;
+                }
 
                 fileRead.Close();
                 container.Dispose();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using Hurdle_Turtle_LP1;
 using Microsoft.Xna.Framework;
@@ -132,15 +133,21 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void LoadGameRaisesLevelsTwoAndThreeToFiftyMetres(bool saved)
+        [InlineData("saved")]
+        [InlineData("missing")]
+        [InlineData("empty")]
+        public void LoadGameRaisesLevelsTwoAndThreeToFiftyMetres(string save)
         {
             GameRun run = new GameRun();
-            if (saved) run.WriteSave(60, 30, 49);
+            if (save == "saved") run.WriteSave(60, 30, 49);
+            if (save == "empty")
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(run.SaveFile));
+                File.WriteAllText(run.SaveFile, "");
+            }
             run.Play(() => new object[] { run.ToMenu() });
 
-            Assert.Equal(saved ? 60 : 50, run.Game.hiscore);
+            Assert.Equal(save == "saved" ? 60 : 50, run.Game.hiscore);
             Assert.Equal(50, run.Game.hiscore2);
             Assert.Equal(50, run.Game.hiscore3);
         }
