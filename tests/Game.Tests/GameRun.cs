@@ -25,6 +25,10 @@ namespace Game.Tests
         public Game1 Game;
         public VirtualPads Pads;
         public readonly string SaveFile;
+        // Each finished game stays referenced. Its finalizers would tear down its window and GL
+        // state off the main thread, which crashed a later game. Disposing it instead closes
+        // OpenAL for good.
+        static readonly List<Game1> Played = new List<Game1>();
 
         public GameRun(bool trial = true)
         {
@@ -40,6 +44,7 @@ namespace Game.Tests
         public void Play(Func<IEnumerable<object>> script, bool draw = false)
         {
             Game = new Game1();
+            Played.Add(Game);
             Game.IsFixedTimeStep = false;
             Pads = new VirtualPads(Game);
             Pads.ReleaseAll();
