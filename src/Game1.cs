@@ -1172,8 +1172,7 @@ namespace Hurdle_Turtle_LP1
                 previousGamePadState2 = gamePadState2;
             }
 
-            // Nothing in the shown code sets flagHiScores, so this screen is only reached if
-            // something sets that flag.
+            // Nothing sets flagHiScores yet, so this screen is not reached.
             if (!flagGameplay && !flagPaused && !flagMenu && flagHiScores && !flagCredits) //hiscore screen isnt used yet, but this would allow us to go to browse by Hiscore Per Level
             {
                 if (gamePadState.Buttons.X == ButtonState.Pressed && previousGamePadState.Buttons.X == ButtonState.Released)
