@@ -1882,7 +1882,7 @@ namespace Hurdle_Turtle_LP1
         /// </summary>
         void ConfirmWarning(IAsyncResult result)
         {
-            int? answer = Guide.EndShowMessageBox(result);
+            Guide.EndShowMessageBox(result);
         }
 
         //create a save game if it doesnt exist
